@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+using System;
+
+public static class Mixing
+{
+    public static void Shuffle<T>(this IList<T> list)
+    {
+        System.Random rand = new System.Random();
+
+        int countList = list.Count;
+
+        while (countList > 1)
+        {
+            countList--;
+            int num = rand.Next(countList + 1);
+            T var = list[num];
+            list[num] = list[countList];
+            list[countList] = var;
+
+        }
+    }
+
+}
