@@ -29,6 +29,15 @@ public class GameTests
 
     private static T Get<T>(string name) => Program.Find(name).GetComponent<T>();
 
+    private static Image[] Numbers() => Enumerable.Range(1, 9).Select(number => Get<Image>(number.ToString())).ToArray();
+
+    /// <summary>The answer to the sum that the parents' lock shows.</summary>
+    private static int Answer()
+    {
+        string sum = Get<Text>("Question").text;
+        return sum[1] == '+' ? sum[0] - '0' + (sum[2] - '0') : sum[0] - '0' - (sum[2] - '0');
+    }
+
     [Fact]
     public void LaunchShowsTheMenuInTheSystemLanguageThenHidesIt()
     {
@@ -54,5 +63,54 @@ public class GameTests
         Assert.Equal(4, menu.transform.GetSiblingIndex());
         Assert.Single(Regex.Matches(output.ToString(), "Analytics Appstart"));
         Assert.EndsWith("Analytics flush\n", Do("quit"));
+    }
+
+    [Fact]
+    public void TabShowsItsCategoryAndResetsTheLockNumbers()
+    {
+        Launch();
+        Assert.Contains("Analytics PressTab2", Do("wait 0.2", "tap ZooTab"));
+        Assert.Null(Program.Find("Home"));
+        Assert.NotNull(Program.Find("Lion"));
+        Assert.Equal(new[] { "Tabs/Basic", "Tabs/Active", "Tabs/Basic", "Tabs/Basic" }, new[] { "HomeTab", "ZooTab", "FarmTab", "ForestTab" }.Select(tab => Get<Image>(tab).sprite.name));
+
+        Do("tap Parents");
+        Do("tap " + (Answer() % 9 + 1));
+        Assert.Contains(Numbers(), number => number.color == Color.red);
+        Assert.All(Numbers(), number => Assert.False(number.GetComponent<Button>().interactable));
+        Do("tap HomeTab");
+        Assert.All(Numbers(), number => Assert.True(number.color == Color.white && number.GetComponent<Button>().interactable));
+    }
+
+    [Fact]
+    public void TappedAnimalSlidesUpWithItsNextPictureSoundAndWord()
+    {
+        Launch();
+        string said = Do("wait 0.2", "tap Cat");
+        Transform picture = Program.Find("Picture").transform;
+        Assert.True(picture.localPosition.y < -0.9f * 1920);
+        said += Do("wait 0.4");
+        Assert.Equal(Vector3.zero, picture.localPosition);
+        Assert.Equal(1.05f, picture.localScale.x);
+        for (int tap = 0; tap < 5; tap++)
+        {
+            said = tap == 0 ? said + Do("wait 2") : Do("tap Cat", "wait 2");
+            Assert.Matches("Play Cat/Sound/[0-3]\\n(.*\\n)*Play Cat/Word/English\\n", said);
+            Assert.Equal("Cat/" + tap % 4, Get<Image>("Picture").sprite.name);
+            Assert.Contains("Analytics PressAnimalTab1Index" + (tap % 4 + 1), said);
+        }
+        Assert.Matches("Play Fox/Sound/[01]\n(.*\n)*Analytics PressAnimalTab4Index1\n", Do("tap ForestTab", "tap Fox"));
+    }
+
+    [Fact]
+    public void ClosedPictureSlidesDownAndSilencesTheWord()
+    {
+        Launch();
+        Do("wait 0.2", "tap Cat", "wait 0.4", "tap Picture");
+        GameObject picture = Program.Find("Picture");
+        Assert.InRange(picture.transform.localPosition.y, -1920, -1);
+        Assert.DoesNotContain("Word", Do("wait 0.4", "wait 1"));
+        Assert.False(picture.activeSelf);
+        Assert.Equal(-1920, picture.transform.localPosition.y);
     }
 }
