@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -31,11 +32,20 @@ public class GameTests
 
     private static Image[] Numbers() => Enumerable.Range(1, 9).Select(number => Get<Image>(number.ToString())).ToArray();
 
+    private static IEnumerable<bool> LitFrames() => new[] { "German", "Russian", "English" }.Select(language => Program.Find(language).transform.GetChild(0).GetComponent<Image>().enabled);
+
     /// <summary>The answer to the sum that the parents' lock shows.</summary>
     private static int Answer()
     {
         string sum = Get<Text>("Question").text;
         return sum[1] == '+' ? sum[0] - '0' + (sum[2] - '0') : sum[0] - '0' - (sum[2] - '0');
+    }
+
+    /// <summary>Opens the parents' area as a parent does: the sum's answer.</summary>
+    private void Unlock()
+    {
+        Do("wait 0.2", "tap Parents");
+        Do("tap " + Answer(), "wait 1");
     }
 
     [Fact]
@@ -47,7 +57,7 @@ public class GameTests
         Assert.Equal(texts.textsLanguage[0], texts.allMenuTexts.Select(text => text.text));
         Assert.Equal("Kategorie1 Beispiel", Get<Text>("Category1").text);
         Assert.Equal(0, Get<Dropdown>("Dropdown").value);
-        Assert.Equal(new[] { true, false, false }, new[] { "German", "Russian", "English" }.Select(language => Program.Find(language).transform.GetChild(0).GetComponent<Image>().enabled));
+        Assert.Equal(new[] { true, false, false }, LitFrames());
         Assert.True(Program.Find("Home").activeSelf);
         Assert.All(new[] { "Zoo", "Farm", "Forest" }, name => Assert.Null(Program.Find(name)));
         Assert.Equal(new[] { "Tabs/Active", "Tabs/Basic", "Tabs/Basic", "Tabs/Basic" }, new[] { "HomeTab", "ZooTab", "FarmTab", "ForestTab" }.Select(tab => Get<Image>(tab).sprite.name));
@@ -112,5 +122,66 @@ public class GameTests
         Assert.DoesNotContain("Word", Do("wait 0.4", "wait 1"));
         Assert.False(picture.activeSelf);
         Assert.Equal(-1920, picture.transform.localPosition.y);
+    }
+
+    [Fact]
+    public void LockOpensTheParentsAreaOnlyForTheRightSum()
+    {
+        Launch();
+        Do("wait 0.2", "tap Parents");
+        GameObject lockPanel = Program.Find("ToddlerMenu").transform.GetChild(2).gameObject;
+        Assert.True(lockPanel.activeSelf);
+        Do("tap " + (Answer() % 9 + 1));
+        Assert.Contains(Numbers(), number => number.color == Color.red);
+        Assert.All(Numbers(), number => Assert.False(number.GetComponent<Button>().interactable));
+        Do("wait 1");
+        Assert.All(Numbers(), number => Assert.True(number.color == Color.white && number.GetComponent<Button>().interactable));
+        Assert.True(lockPanel.activeSelf);
+
+        Do("tap " + Answer());
+        Assert.Contains(Numbers(), number => number.color == Color.green);
+        Assert.EndsWith("Animator Content trigger Start\nAnalytics OpenToddlerHeroHud\n", Do("wait 1"));
+        Assert.False(lockPanel.activeSelf);
+        Animator animator = Get<Animator>("Content");
+        Assert.True(animator.enabled);
+        Do("wait 0.6");
+        Assert.False(animator.enabled);
+        Do("tap Close", "tap Parents");
+        Assert.True(lockPanel.activeSelf);
+    }
+
+    [Fact]
+    public void ChosenLanguageSpeaksTheNextWord()
+    {
+        Launch();
+        Unlock();
+        Do("pick Dropdown 0");
+        Assert.Equal("German", GameData.In.language);
+        Do("tap Russian");
+        Assert.Equal("Russian", GameData.In.language);
+        Assert.Equal(new[] { false, true, false }, LitFrames());
+        Assert.Contains("Play Cat/Word/Russian", Do("tap Close", "tap Cat", "wait 2"));
+    }
+
+    [Fact]
+    public void WriteUsOpensAnEmptyMail()
+    {
+        Launch();
+        Unlock();
+        Assert.Equal("OpenURL mailto:support@kids-games.example?subject=&body=\n", Do("tap WriteUs"));
+    }
+
+    [Fact]
+    public void OnlyTheThirdLaunchAsksForARating()
+    {
+        File.Delete(Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt"));
+        var asked = new List<bool>();
+        for (int launch = 1; launch <= 4; launch++)
+        {
+            Launch();
+            asked.Add(Program.Find("RatePanel") != null);
+            if (launch == 3) Assert.Equal("OpenURL market://details?id=" + Application.identifier + "\n", Do("tap Rate"));
+        }
+        Assert.Equal(new[] { false, false, true, false }, asked);
     }
 }
