@@ -41,6 +41,17 @@ public class GameTests
         return sum[1] == '+' ? sum[0] - '0' + (sum[2] - '0') : sum[0] - '0' - (sum[2] - '0');
     }
 
+    private static Image[] Choices() => Enumerable.Range(1, 4).Select(choice => Get<Image>("Choice" + choice)).ToArray();
+
+    /// <summary>Runs frames until a guess round asks its question; returns the animal asked for.</summary>
+    private string Question(string said)
+    {
+        for (int frame = 0; frame < 600 && !said.Contains("/Question/"); frame++) said += Do("wait 0.01");
+        return Regex.Match(said, "Play (\\w+)/Question/English").Groups[1].Value;
+    }
+
+    private static Image Showing(string animal) => Choices().Single(choice => choice.sprite.name.StartsWith(animal + "/"));
+
     /// <summary>Opens the parents' area as a parent does: the sum's answer.</summary>
     private void Unlock()
     {
@@ -104,7 +115,7 @@ public class GameTests
         Assert.Equal(1.05f, picture.localScale.x);
         for (int tap = 0; tap < 5; tap++)
         {
-            said = tap == 0 ? said + Do("wait 2") : Do("tap Cat", "wait 2");
+            said = tap == 0 ? said + Do("wait 6") : Do("tap Cat", "wait 6");
             Assert.Matches("Play Cat/Sound/[0-3]\\n(.*\\n)*Play Cat/Word/English\\n", said);
             Assert.Equal("Cat/" + tap % 4, Get<Image>("Picture").sprite.name);
             Assert.Contains("Analytics PressAnimalTab1Index" + (tap % 4 + 1), said);
@@ -119,7 +130,7 @@ public class GameTests
         Do("wait 0.2", "tap Cat", "wait 0.4", "tap Picture");
         GameObject picture = Program.Find("Picture");
         Assert.InRange(picture.transform.localPosition.y, -1920, -1);
-        Assert.DoesNotContain("Word", Do("wait 0.4", "wait 1"));
+        Assert.DoesNotContain("Word", Do("wait 0.4", "wait 5"));
         Assert.False(picture.activeSelf);
         Assert.Equal(-1920, picture.transform.localPosition.y);
     }
@@ -160,7 +171,7 @@ public class GameTests
         Do("tap Russian");
         Assert.Equal("Russian", GameData.In.language);
         Assert.Equal(new[] { false, true, false }, LitFrames());
-        Assert.Contains("Play Cat/Word/Russian", Do("tap Close", "tap Cat", "wait 2"));
+        Assert.Contains("Play Cat/Word/Russian", Do("tap Close", "tap Cat", "wait 6"));
     }
 
     [Fact]
@@ -183,5 +194,53 @@ public class GameTests
             if (launch == 3) Assert.Equal("OpenURL market://details?id=" + Application.identifier + "\n", Do("tap Rate"));
         }
         Assert.Equal(new[] { false, false, true, false }, asked);
+    }
+
+    [Fact]
+    public void RightPictureMovesGrowsSpeaksThenTheRoundRestarts()
+    {
+        Launch();
+        Unlock();
+        string animal = Question(Do("tap Guess"));
+        GridLayoutGroup table = Program.Find("Choice1").transform.parent.GetComponent<GridLayoutGroup>();
+        Assert.Equal((540 - 40, 960 - 40), (table.cellSize.x, table.cellSize.y));
+        Assert.Equal(4, Choices().Select(choice => choice.sprite.name.Split('/')[0]).Distinct().Count());
+        Assert.False(GameData.In.blueScreen.enabled);
+        Image right = Showing(animal), wrong = Choices().First(choice => choice != right);
+        Vector3 cell = right.transform.position;
+
+        Do("tap " + wrong.name);
+        Assert.Equal(Color.red, wrong.color);
+        string said = Do("tap " + right.name, "wait 5.1");
+        Assert.Equal(Color.green, right.color);
+        Assert.Equal(new Vector3(540, 960, 0), right.transform.position);
+        Assert.InRange(500 * right.transform.localScale.x, 1060, 1060 + 500 * 0.05f);
+        Assert.Matches("Play " + animal + "/Sound/" + right.sprite.name.Split('/')[1] + "\n(.*\n)*Play " + animal + "/Word/English\n", said);
+
+        for (int frame = 0; frame < 120 && right.color != Color.white; frame++) Do("wait 0.01");
+        Assert.True(GameData.In.blueScreen.enabled);
+        Assert.Equal(cell, right.transform.position);
+        Assert.Equal(Vector3.one, right.transform.localScale);
+        Assert.All(Choices(), choice => Assert.Equal(Color.white, choice.color));
+        Assert.NotEmpty(Question(""));
+        Do("tap Back");
+        Assert.Null(Program.Find("Choice1"));
+    }
+
+    [Fact]
+    public void RightAnimalDoesNotRepeatUntilEveryAnimalHadItsTurn()
+    {
+        Launch();
+        Unlock();
+        int animals = DataPictures.In.listPictures.Count;
+        var asked = new List<string>();
+        string said = Do("tap Guess");
+        for (int round = 0; round < 2 * animals; round++)
+        {
+            asked.Add(Question(said));
+            said = Do("tap " + Showing(asked[round]).name, "wait 5.9");
+        }
+        Assert.Equal(animals, asked.Take(animals).Distinct().Count());
+        Assert.Equal(animals, asked.Skip(animals).Distinct().Count());
     }
 }
