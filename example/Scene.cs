@@ -165,6 +165,7 @@ public static class Scene
         Click(pack).enabled = false;
         foreach (string cover in new[] { "Lock", "Shade" }) Stretch(Picture(Make(cover, pack)).gameObject);
         purchases.blockContent = pack.transform;
+        purchases.productID = packId;
         for (int i = 1; i <= 7; i++) menuTexts.allMenuTexts.Add(Label(i == 1 ? content : pack, "Category" + i));
         menuTexts.allMenuTexts.Add(Label(languageButtons, "Label"));
         menuTexts.allMenuTexts.Add(Label(guessButton, "Label"));

@@ -8,11 +8,15 @@ public class PurchasesUnityIAP : MonoBehaviour, IStoreListener
 
     public Transform blockContent;
 
+    public string productID;
+
     private Product needProduct;
 
     public void Start()
     {
-
+        ConfigurationBuilder builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());
+        builder.AddProduct(productID, ProductType.NonConsumable);
+        UnityPurchasing.Initialize(this, builder);
     }
 
     /// <summary>

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
+using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
@@ -12,6 +13,12 @@ using Xunit;
 public class GameTests
 {
     private readonly StringWriter output = new StringWriter();
+
+    public GameTests()
+    {
+        UnityPurchasing.testPays = false;
+        UnityPurchasing.testReceipts.Clear();
+    }
 
     private void Launch(string culture = "en-US")
     {
@@ -31,6 +38,12 @@ public class GameTests
     private static T Get<T>(string name) => Program.Find(name).GetComponent<T>();
 
     private static Image[] Numbers() => Enumerable.Range(1, 9).Select(number => Get<Image>(number.ToString())).ToArray();
+
+    private static bool PackBlocked()
+    {
+        Transform pack = Program.Find("Pack").transform;
+        return !pack.GetComponent<Button>().enabled && pack.GetChild(0).GetComponent<Image>().enabled && pack.GetChild(1).GetComponent<Image>().enabled;
+    }
 
     private static IEnumerable<bool> LitFrames() => new[] { "German", "Russian", "English" }.Select(language => Program.Find(language).transform.GetChild(0).GetComponent<Image>().enabled);
 
@@ -242,5 +255,32 @@ public class GameTests
         }
         Assert.Equal(animals, asked.Take(animals).Distinct().Count());
         Assert.Equal(animals, asked.Skip(animals).Distinct().Count());
+    }
+
+    [Fact]
+    public void UnpaidPackStaysBlocked()
+    {
+        Launch();
+        Unlock();
+        Assert.Matches("^Analytics ClickInappPack1\nOnPurchaseFailed Reason = \\w+\n$", Do("tap Buy", "wait 0.1"));
+        Assert.True(PackBlocked());
+    }
+
+    [Fact]
+    public void PaidPackIsUnblocked()
+    {
+        Launch();
+        Unlock();
+        UnityPurchasing.testPays = true;
+        Assert.DoesNotContain("OnPurchaseFailed", Do("tap Buy", "wait 0.1"));
+        Assert.False(PackBlocked());
+    }
+
+    [Fact]
+    public void PackWithAReceiptIsUnblockedAtLaunch()
+    {
+        UnityPurchasing.testReceipts.Add(Scene.packId);
+        Launch();
+        Assert.False(PackBlocked());
     }
 }
