@@ -45,6 +45,22 @@ public class GameTests
         return !pack.GetComponent<Button>().enabled && pack.GetChild(0).GetComponent<Image>().enabled && pack.GetChild(1).GetComponent<Image>().enabled;
     }
 
+    private static float[] Anchors(Transform part)
+    {
+        RectTransform rect = (RectTransform)part;
+        return new[] { rect.anchorMin.x, rect.anchorMin.y, rect.anchorMax.x, rect.anchorMax.y };
+    }
+
+    /// <summary>The dropdown's lists and the lock's number cells follow their panels' heights.</summary>
+    private static void AssertSizesFollowTheirPanels()
+    {
+        BehaviorDropdownUI dropdown = Get<BehaviorDropdownUI>("Dropdown");
+        float item = ((RectTransform)dropdown.transform).rect.height * 0.8f;
+        Assert.Equal((item * 3, item, item), (dropdown.tamplate.sizeDelta.y, dropdown.content.sizeDelta.y, dropdown.item.sizeDelta.y));
+        RectTransform numbers = (RectTransform)Program.Find("Numbers").transform;
+        Assert.Equal(Vector2.one * (numbers.rect.height / 3.55f), numbers.GetComponent<GridLayoutGroup>().cellSize);
+    }
+
     private static IEnumerable<bool> LitFrames() => new[] { "German", "Russian", "English" }.Select(language => Program.Find(language).transform.GetChild(0).GetComponent<Image>().enabled);
 
     /// <summary>The answer to the sum that the parents' lock shows.</summary>
@@ -282,5 +298,32 @@ public class GameTests
         UnityPurchasing.testReceipts.Add(Scene.packId);
         Launch();
         Assert.False(PackBlocked());
+    }
+
+    [Fact]
+    public void LayoutFollowsTheScreenTurnedAndBack()
+    {
+        Launch();
+        Do("wait 0.2", "screen 1920 1080", "tap ZooTab", "tap Parents");
+        Transform zoo = Program.Find("Lion").transform.parent, menu = Program.Find("ToddlerMenu").transform, tabs = Program.Find("Tabs").transform;
+        GridLayoutGroup table = zoo.GetComponent<GridLayoutGroup>();
+        float cell = (1080 - 120 - 0.22f * 1080) / 3;
+        Assert.Equal(3, table.constraintCount);
+        Assert.Equal(Vector2.one * cell, table.cellSize);
+        Assert.Equal(Vector2.one * cell, ((RectTransform)Program.Find("Pack").transform).sizeDelta);
+        Assert.Equal(new[] { 0, 0.2161823f, 1, 1 }, Anchors(zoo));
+        Assert.Equal(new[] { 0.1997481f, 0.2161823f, 0.8015007f, 1 }, Anchors(menu));
+        Assert.Equal(new[] { 0.1997481f, 0, 0.8015007f, 0.2135156f }, Anchors(tabs));
+        Assert.Equal(new[] { 0.2265372f, 0.06660277f, 0.7764629f, 0.9350001f }, Anchors(GameData.In.inputPanel));
+        AssertSizesFollowTheirPanels();
+
+        Do("screen 1080 1920");
+        Assert.Equal(4, table.constraintCount);
+        Assert.Equal(new Vector2(320, (1920 - 0.12f * 1920 - 40) / 4), table.cellSize);
+        Assert.Equal(new[] { 0, 0.1203592f, 1, 1 }, Anchors(zoo));
+        Assert.Equal(Anchors(zoo), Anchors(menu));
+        Assert.Equal(new[] { 0, 0, 1, 0.1203592f }, Anchors(tabs));
+        Assert.Equal(new[] { 0.075f, 0.187f, 0.9250001f, 0.811f }, Anchors(GameData.In.inputPanel));
+        AssertSizesFollowTheirPanels();
     }
 }
