@@ -61,6 +61,8 @@ public class GameTests
         Assert.Equal(Vector2.one * (numbers.rect.height / 3.55f), numbers.GetComponent<GridLayoutGroup>().cellSize);
     }
 
+    private static IEnumerable<string> TabSprites() => new[] { "HomeTab", "ZooTab", "FarmTab", "ForestTab" }.Select(tab => Get<Image>(tab).sprite.name);
+
     private static IEnumerable<bool> LitFrames() => new[] { "German", "Russian", "English" }.Select(language => Program.Find(language).transform.GetChild(0).GetComponent<Image>().enabled);
 
     /// <summary>The answer to the sum that the parents' lock shows.</summary>
@@ -100,7 +102,7 @@ public class GameTests
         Assert.Equal(new[] { true, false, false }, LitFrames());
         Assert.True(Program.Find("Home").activeSelf);
         Assert.All(new[] { "Zoo", "Farm", "Forest" }, name => Assert.Null(Program.Find(name)));
-        Assert.Equal(new[] { "Tabs/Active", "Tabs/Basic", "Tabs/Basic", "Tabs/Basic" }, new[] { "HomeTab", "ZooTab", "FarmTab", "ForestTab" }.Select(tab => Get<Image>(tab).sprite.name));
+        Assert.Equal(new[] { "Tabs/Active", "Tabs/Basic", "Tabs/Basic", "Tabs/Basic" }, TabSprites());
         GridLayoutGroup table = Program.Find("Cat").transform.parent.GetComponent<GridLayoutGroup>();
         Assert.Equal(4, table.constraintCount);
         Assert.Equal((1080 - 120) / 3f, table.cellSize.x);
@@ -122,7 +124,7 @@ public class GameTests
         Assert.Contains("Analytics PressTab2", Do("wait 0.2", "tap ZooTab"));
         Assert.Null(Program.Find("Home"));
         Assert.NotNull(Program.Find("Lion"));
-        Assert.Equal(new[] { "Tabs/Basic", "Tabs/Active", "Tabs/Basic", "Tabs/Basic" }, new[] { "HomeTab", "ZooTab", "FarmTab", "ForestTab" }.Select(tab => Get<Image>(tab).sprite.name));
+        Assert.Equal(new[] { "Tabs/Basic", "Tabs/Active", "Tabs/Basic", "Tabs/Basic" }, TabSprites());
 
         Do("tap Parents");
         Do("tap " + (Answer() % 9 + 1));
