@@ -23,13 +23,13 @@ public class MoveRightPictureUI : MonoBehaviour
         float distantion = direction.magnitude;
         while (distantion > 1)
         {
-            // Steps the local position along a world-space direction, so the stop test relies on
-            // the distance shrinking each step.
+            // Steps the local position along a world-space direction; the stop test measures what
+            // is left along that direction, which turns negative once a step passes the centre.
             picture.transform.localPosition += direction.normalized * speedMove;
-            distantion = (pixelCentr - picture.transform.position).magnitude;
+            distantion = Vector3.Dot(pixelCentr - picture.transform.position, direction.normalized);
             yield return new WaitForSeconds(0.01f);
         }
-        // Snaps to the exact centre, since the loop stops within one unit of it.
+        // Snaps to the exact centre, since the loop stops within one step of it.
         picture.transform.position = GameData.In.canvas.pixelRect.center;
         StartCoroutine(IncreaseSize());
     }
