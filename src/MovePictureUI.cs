@@ -65,6 +65,8 @@ public class MovePictureUI : MonoBehaviour, IPointerDownHandler
 
     public void OnPointerDown(PointerEventData eventData)
     {
+        StopAllCoroutines();
+        pointSegment = -picture.offsetMin.y / offsetVertical;
         StartCoroutine(Down());
     }
 }

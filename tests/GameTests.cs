@@ -164,6 +164,13 @@ public class GameTests
         Assert.DoesNotContain("Word", Do("wait 0.4", "wait 5"));
         Assert.False(picture.activeSelf);
         Assert.Equal(-1920, picture.transform.localPosition.y);
+
+        Do("tap Cat", "wait 0.1");
+        float sliding = picture.transform.localPosition.y;
+        Do("tap Picture");
+        Assert.InRange(picture.transform.localPosition.y, -1920, sliding - 1);
+        Do("wait 0.5");
+        Assert.False(picture.activeSelf);
     }
 
     [Fact]

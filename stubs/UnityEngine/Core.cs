@@ -72,6 +72,8 @@ namespace UnityEngine
 
         public void StartCoroutine(IEnumerator routine) => Engine.Step(this, routine);
 
+        public void StopAllCoroutines() => Engine.Stop(this);
+
         public void Invoke(string methodName, float time) => Engine.Later(time, () => Engine.Send(this, methodName));
 
         public static void print(object message) => Console.WriteLine(message);
@@ -239,6 +241,8 @@ namespace UnityEngine
             float wait = steps.Current is WaitForSeconds seconds ? seconds.seconds : 0.001f;
             routines.Add(new Routine { owner = owner, steps = steps, due = time + wait });
         }
+
+        internal static void Stop(MonoBehaviour owner) => routines.RemoveAll(r => r.owner == owner);
 
         internal static void Later(double seconds, Action action) => calls.Add((time + seconds, action));
 
