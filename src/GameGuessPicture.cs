@@ -38,6 +38,11 @@ public class GameGuessPicture : MonoBehaviour
         {
             Inic();
         }
+        else if (!GetComponent<GridLayoutGroup>().enabled)
+        {
+            Restart();
+            return;
+        }
 
         // sorting 
         sortIndexDataPictures.Shuffle();
@@ -110,7 +115,7 @@ public class GameGuessPicture : MonoBehaviour
     /// </summary>
     public void CheckRightPicture(Image picture)
     {
-        if (picture.transform.GetSiblingIndex() == currentIndexRightPicture)
+        if (picture.transform.GetSiblingIndex() == currentIndexRightPicture && GetComponent<GridLayoutGroup>().enabled)
         { 
             StartCoroutine(GetComponent<MoveRightPictureUI>().CenterMove(picture));
             StartCoroutine(PlaySoundPicture());

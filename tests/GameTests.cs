@@ -249,8 +249,10 @@ public class GameTests
 
         Do("tap " + wrong.name);
         Assert.Equal(Color.red, wrong.color);
-        string said = Do("tap " + right.name, "wait 5.1");
+        string said = Do("tap " + right.name);
         Assert.Equal(Color.green, right.color);
+        said += Do(Choices().Select(choice => "tap " + choice.name).Append("wait 5.1").ToArray());
+        Assert.Single(Regex.Matches(said, "/Sound/"));
         Assert.Equal(new Vector3(540, 960, 0), right.transform.position);
         Assert.InRange(500 * right.transform.localScale.x, 1060, 1060 + 500 * 0.05f);
         Assert.Matches("Play " + animal + "/Sound/" + right.sprite.name.Split('/')[1] + "\n(.*\n)*Play " + animal + "/Word/English\n", said);
@@ -260,9 +262,13 @@ public class GameTests
         Assert.Equal(cell, right.transform.position);
         Assert.Equal(Vector3.one, right.transform.localScale);
         Assert.All(Choices(), choice => Assert.Equal(Color.white, choice.color));
-        Assert.NotEmpty(Question(""));
-        Do("tap Back");
+        Image next = Showing(Question(""));
+        Vector3 nextCell = next.transform.position;
+        Do("tap " + next.name, "wait 1", "tap Back");
         Assert.Null(Program.Find("Choice1"));
+        Do("tap Guess");
+        Assert.Equal(nextCell, next.transform.position);
+        Assert.All(Choices(), choice => Assert.Equal(Color.white, choice.color));
     }
 
     [Fact]
