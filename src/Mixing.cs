@@ -12,10 +12,10 @@ public static class Mixing
         while (countList > 1)
         {
             countList--;
-            int num = rand.Next(countList + 1);
-            T var = list[num];
-            list[num] = list[countList];
-            list[countList] = var;
+            int randomIndex = rand.Next(countList + 1);
+            T value = list[randomIndex];
+            list[randomIndex] = list[countList];
+            list[countList] = value;
 
         }
     }
