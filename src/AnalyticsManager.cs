@@ -26,8 +26,7 @@ public class AnalyticsManager : MonoBehaviour
     {
         // Enum name and number are joined with no separator, so each distinct number sends its own
         // event name, e.g. a value named Level with 3 becomes "Level3".
-        string _name = e.ToString() + number.ToString();
-        Analytics.CustomEvent(_name);
+        Analytics.CustomEvent(e.ToString() + number.ToString());
     }
 
     public void OnClick_SendEvent(string eventName)

@@ -64,23 +64,21 @@ public class BehaviorPictureUI : MonoBehaviour, IPointerDownHandler
 
     private void SendAnalytics()
     {
-        int idAnalyticsIndex = currentIndex;
-
         if (transform.parent.parent.parent.gameObject.name.Contains("Home"))
         {
-            AnalyticsManager.In.SendEvent(AnalyticsEvent.PressAnimalTab1Index, idAnalyticsIndex);
+            AnalyticsManager.In.SendEvent(AnalyticsEvent.PressAnimalTab1Index, currentIndex);
         }
         else if (transform.parent.parent.parent.gameObject.name.Contains("Zoo"))
         {
-            AnalyticsManager.In.SendEvent(AnalyticsEvent.PressAnimalTab2Index, idAnalyticsIndex);
+            AnalyticsManager.In.SendEvent(AnalyticsEvent.PressAnimalTab2Index, currentIndex);
         }
         else if (transform.parent.parent.parent.gameObject.name.Contains("Farm"))
         {
-            AnalyticsManager.In.SendEvent(AnalyticsEvent.PressAnimalTab3Index, idAnalyticsIndex);
+            AnalyticsManager.In.SendEvent(AnalyticsEvent.PressAnimalTab3Index, currentIndex);
         }
         else if (transform.parent.parent.parent.gameObject.name.Contains("Forest"))
         {
-            AnalyticsManager.In.SendEvent(AnalyticsEvent.PressAnimalTab4Index, idAnalyticsIndex);
+            AnalyticsManager.In.SendEvent(AnalyticsEvent.PressAnimalTab4Index, currentIndex);
         }
     }
 
