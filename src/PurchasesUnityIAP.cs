@@ -88,9 +88,9 @@ public class PurchasesUnityIAP : MonoBehaviour, IStoreListener
 
    
 
-    public void OnPurchaseFailed(Product i, PurchaseFailureReason p)
+    public void OnPurchaseFailed(Product product, PurchaseFailureReason reason)
     {
-        print("OnPurchaseFailed Reason = " + p);
+        print("OnPurchaseFailed Reason = " + reason);
     }
 
     public void OnLogin(UnityEngine.Store.UserInfo userInfo)
